@@ -59,7 +59,7 @@ public class PlayerCombat : MonoBehaviour
         public void Update()
         {
             line.SetPosition(0, position.position);
-            line.SetPosition(1, position.forward * 50);
+            line.SetPosition(1, position.position + position.forward * 50);
 
 
             if (on)

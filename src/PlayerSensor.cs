@@ -37,13 +37,6 @@ public class PlayerSensor : MonoBehaviour
     void Pulse()
     {
         currentSensorRadius += pulseSpeed * Time.deltaTime;
-        // The reset happens before the overlap check, so the last frame scans at the default
-        // radius. Default 5, max 50 and speed 15 take 3 seconds.
-        if (currentSensorRadius >= maxSensorRadius)
-        {
-            pulse = false;
-            currentSensorRadius = defaultSensorRadius;
-        }
 
         //pulse visions
 
@@ -55,6 +48,14 @@ public class PlayerSensor : MonoBehaviour
                 cols[i].gameObject.GetComponent<VisionManager>().hasBeenScanned = true;
 
             }
+        }
+
+        // The frame that reaches the max radius scans at it, then the radius goes back to the
+        // default. Default 5, max 50 and speed 15 take 3 seconds.
+        if (currentSensorRadius >= maxSensorRadius)
+        {
+            pulse = false;
+            currentSensorRadius = defaultSensorRadius;
         }
     }
 

@@ -30,9 +30,8 @@ public class Scan : MonoBehaviour
     void Update()
     {
         if (!isScanning && Input.GetButtonDown("SensorPulse")) {
-            // The check asks for 10 charge but 25 is taken, so a pulse can start with 10 to 24
-            // charge and leave currentCharge negative.
-            if (Player.GetComponent<Player>().currentCharge - 10 >= 0)
+            // A pulse starts only when the charge covers the 25 it takes.
+            if (Player.GetComponent<Player>().currentCharge - 25 >= 0)
             {
                 scanBall = Instantiate(scanBallPrefab, this.transform.position, Quaternion.identity);
                 // Parented so the ball follows this object while it grows and is removed with it.
@@ -68,9 +67,8 @@ public class Scan : MonoBehaviour
     {
         if (other.gameObject.GetComponent<VisionManager>())
         {
-            // Enables the disabled renderers under this scanner, not under the object that was
-            // hit.
-            MeshRenderer[] meshRenderers = gameObject.GetComponentsInChildren<MeshRenderer>();
+            // Enables the disabled renderers under the object that was hit.
+            MeshRenderer[] meshRenderers = other.gameObject.GetComponentsInChildren<MeshRenderer>();
 
             for (int i = 0; i < meshRenderers.Length; i++)
             {

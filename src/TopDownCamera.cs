@@ -10,9 +10,8 @@ public class TopDownCamera : MonoBehaviour
     Vector3 initialOffset;
     private void Awake()
     {
-        // targetPosition is still zero here, so the offset is the negated camera start position
-        // and the camera trails the target by its starting position.
-        initialOffset = targetPosition - transform.position;
+        // The camera keeps the offset from the target that it starts with.
+        initialOffset = target.position - transform.position;
     }
 
     void FixedUpdate()

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 namespace Assets.Code {
     /// <summary>
@@ -103,7 +104,11 @@ namespace Assets.Code {
         }
 
         public static void CheckDead() {
-
+            // The player is dead: the level starts again at full health.
+            if (health <= 0) {
+                health = 100;
+                SceneManager.LoadScene(currentLevel);
+            }
         }
 
         public static void Freeze(float freezeDuration) {
