@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Level
 {
-    public const int PlayerLayer = 8;
+    const int PlayerLayer = 8;
     public static GameObject player;
     public static GameObject cameraObject;
     public static GameObject[] enemies;
@@ -80,12 +80,11 @@ public static class Level
         Box(RewardBox.Rarity.Rare, new Vector3(5, 0, 0), Pickup.Pickups.RocketGun);
     }
 
-    static SphereCollider Sphere(GameObject owner, float radius, bool trigger)
+    static void Sphere(GameObject owner, float radius, bool trigger)
     {
         SphereCollider sphere = owner.AddComponent<SphereCollider>();
         sphere.radius = radius;
         sphere.isTrigger = trigger;
-        return sphere;
     }
 
     static GameObject Child(string name, Vector3 offset)
