@@ -47,7 +47,7 @@ public class Scan : MonoBehaviour
     {
         if (isScanning == true)
         {
-            this.transform.rotation = new Quaternion (0, 0, 0, 0);
+            this.transform.rotation = Quaternion.identity;
             detection.radius += expansionSpeed * Time.deltaTime;
             scanBall.transform.localScale = new Vector3(detection.radius, detection.radius, detection.radius);
             // The pulse ends once the radius reaches maxRad; at 8 units per second and a range of
@@ -57,7 +57,7 @@ public class Scan : MonoBehaviour
                 Destroy(scanBall);
                 // Reset to a small nonzero radius rather than zero, ready for the next pulse.
                 detection.radius = 0.1f;
-                this.transform.rotation = new Quaternion(0, 0, 0, 0);
+                this.transform.rotation = Quaternion.identity;
                 isScanning = false;
             }                        
         }              
