@@ -11,7 +11,7 @@ public class Pickup : MonoBehaviour
 
     public void ActivatePickup()
     {
-        switch ((Pickups)pickupType)
+        switch (pickupType)
         {
             case Pickups.MachineGun:
                 {

@@ -22,7 +22,7 @@ public class RewardBox : MonoBehaviour
         // The default needs commonRewards to have at least one entry even for rare or legendary
         // boxes, and the chosen array must not be empty.
         GameObject itemReward = commonRewards[0];
-        switch ((Rarity)boxRarity)
+        switch (boxRarity)
         {
             case Rarity.Common:
                 {
