@@ -149,8 +149,8 @@ public class PlayerCombat : MonoBehaviour
 
                 if (true)
                 {
-                    GameObject temp = Instantiate(PlayerStats.playerHomingMissilePass, player.transform.position, player.transform.rotation);
-                    temp.GetComponent<PlayerMissile>().mySpeed = 5;
+                    GameObject missile = Instantiate(PlayerStats.playerHomingMissilePass, player.transform.position, player.transform.rotation);
+                    missile.GetComponent<PlayerMissile>().mySpeed = 5;
 
                     enemies.Clear();
                     enemies.AddRange(GameObject.FindGameObjectsWithTag("Enemy"));
@@ -171,7 +171,7 @@ public class PlayerCombat : MonoBehaviour
                     
                     if (enemies.Count > 0)
                     {
-                        temp.GetComponent<PlayerMissile>().myTarget = enemies[ClosestID];
+                        missile.GetComponent<PlayerMissile>().myTarget = enemies[ClosestID];
                     }
                 }
                 
